@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace SelleLix
+{
+	public enum Alignment : int
+	{
+		None = 0,
+		LeftTop = 1,
+		RightTop = 2,
+		LeftBot = 3,
+		RightBot = 4,
+		MiddleTop = 5,
+		MiddleBot = 6,
+	}
+
+	/// <summary>
+	/// AIPool is null until something assigns it.
+	/// </summary>
+	public static class HWRAI
+	{
+		public static AIFinderPool AIPool;
+	}
+}

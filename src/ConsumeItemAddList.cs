@@ -14,6 +14,7 @@ public class ConsumeItemAddList : MonoBehaviour {
 	}
 
 	public void InitItemList() {
+		SetItemListAll();
 		GetComponent<UIGrid>().Reposition();
 		GetComponentInParent<UIScrollView>().ResetPosition();
 	}

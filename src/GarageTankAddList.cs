@@ -138,8 +138,8 @@ public class GarageTankAddList : MonoBehaviour
 		UISprite[]	sp = new UISprite[5];
 		sp = item.GetComponentsInChildren<UISprite>();
 		sp[3].spriteName = strPic;
-		// The lock sprite is turned back on here regardless of open state.
-		sp[4].enabled = true;
+		// The lock sprite shows only for a tank that is not open.
+		sp[4].enabled = !DataManager.Instance.GetAccount().m_bOpenTank[nIndex];
 	}
 
 	/// <summary>

@@ -20,7 +20,7 @@ public class Loading : MonoBehaviour
 	// Function
 	void Start () 
 	{
-		DataManager.Instance.m_nGameState = GameState.Loading;
+		DataManager.Instance.m_nGameState = GameState.LOADING;
 		
 		// Range(0,4) excludes 4, giving 1 to 4, so "loading_01" through "loading_04".
 		int     nLoadingNo = Random.Range(0, 4) + 1;
@@ -64,7 +64,7 @@ public class Loading : MonoBehaviour
 			m_bFadeOut = false;
 			Application.LoadLevel("Battle_Forest");
 		}		
-		
+		m_sprLoadingBG.alpha = m_fFadeCount;
 	}
 	
 	void	UpdateLoading()

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SolvoVik
+{
+	public class ObjectPoolManager : MonoBehaviour
+	{
+	}
+}

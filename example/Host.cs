@@ -88,7 +88,7 @@ public static class Host
 
 	/// <summary>
 	/// A click, or a call that the game makes: calls the method on each behaviour of the scene that
-	/// has it, with as many arguments as given, and gives what it returns.
+	/// has it, with as many arguments as given, and gives what each returns.
 	/// </summary>
 	public static string Press(string strMethod, params string[] args)
 	{
@@ -104,9 +104,9 @@ public static class Host
 				object[] values = method.GetParameters().Select((p, i) => Value(args[i], p.ParameterType)).ToArray();
 				object result = method.Invoke(component, values);
 				if (method.ReturnType != typeof(void))
-					strOut = Text(result);
+					strOut += component.GetType().Name + ": " + Text(result) + "\n";
 			}
-		return bFound ? strOut : "nothing in the scene has " + strMethod;
+		return bFound ? strOut?.TrimEnd() : "nothing in the scene has " + strMethod;
 	}
 
 	/// <summary>

@@ -112,7 +112,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_gameObject.transform; } }
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
 		public T GetComponentInParent<T>() where T : Component { return m_gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
 
 		internal Component Clone(GameObject obj)
 		{

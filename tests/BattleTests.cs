@@ -34,7 +34,7 @@ public class BattleTests
 		Host.Wait(0.1f);
 		Assert.Equal(new[] { "200", "InGame_Icon_Gun" }, new[] { hud.m_lbWeaponCount.text, hud.m_sprWeaponIcon.spriteName });
 
-		AudioSource sound = SoundManager.Instance.GetComponentsInChildren<AudioSource>()[1];
+		AudioSource sound = SoundManager.Instance.gameObject.GetComponentsInChildren<AudioSource>()[1];
 		tank.HP = 200;
 		Host.Wait(0.1f);
 		Assert.Equal(0.4f, hud.m_sldHP.value);

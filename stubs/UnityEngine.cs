@@ -153,7 +153,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string m_strDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TankGame");
+		static string m_strDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "TankGame");
 
 		public static string persistentDataPath
 		{

@@ -72,6 +72,10 @@ public static class Scenes
 		drive.LeftTrack.AddComponent<Renderer>();
 		drive.RightTrack = Make("RightTrack", tank.transform);
 		drive.RightTrack.AddComponent<Renderer>();
+		// The scene's speeds, a second: the tank drives as it did at 30 frames a second.
+		drive.wheelsSpeed = 60;
+		drive.forwardSpeed = 30;
+		drive.rotateSpeed = 30;
 
 		TankController control = Make("TankController", null).AddComponent<TankController>();
 		control.TargetTank = tank;

@@ -42,10 +42,10 @@ public class Blocked : MonoBehaviour {
 	}
 
 	public void OnPressRepair() {
-		PHP.Instance.SendPacket( "http://game-server.example/tof/reqBlocked.php?id=" + m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina(), false );
+		PHP.Instance.SendPacket( "https://game-server.example/tof/reqBlocked.php?id=" + m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina(), false );
 	}
 
 	public void OnPressConfirm() {
-		PHP.Instance.SendPacket( "http://game-server.example/tof/unBlocked.php?id=" + m_strdeviceUniqueIdentifier, false );
+		PHP.Instance.SendPacket( "https://game-server.example/tof/unBlocked.php?id=" + m_strdeviceUniqueIdentifier, false );
 	}
 }

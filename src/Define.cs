@@ -243,7 +243,7 @@ static class PlayerTank
 static class Protocol
 {
 	public const string VERSION = "1.0.0";
-	public const string URL = "http://game-server.example/tof/";
+	public const string URL = "https://game-server.example/tof/";
 	public const int RECV_RANK_ACK = 1001;
 	public const int RECV_REGISTRATION_ACK = 1002;
 	public const int RECV_REGISTRATION_NAK = 1003;

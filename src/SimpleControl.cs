@@ -21,50 +21,50 @@ public class SimpleControl : MonoBehaviour {
 	void Update () {
 		if(Input.GetKey(KeyCode.W))	{
 			foreach (GameObject wheel in LeftWheels) {
-				wheel.transform.Rotate(new Vector3(wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * wheelsSpeed,0f,0f));
 			}
 			foreach (GameObject wheel in RightWheels) {
-				wheel.transform.Rotate(new Vector3(-wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * -wheelsSpeed,0f,0f));
 			}		
 			LeftTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * tracksSpeed);
 			RightTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * tracksSpeed);
-			transform.Translate(new Vector3(0f,0f,forwardSpeed));
+			transform.Translate(new Vector3(0f,0f,Time.deltaTime * forwardSpeed));
 		}
 		
 		if(Input.GetKey(KeyCode.S))	{
 			foreach (GameObject wheel in LeftWheels) {
-				wheel.transform.Rotate(new Vector3(-wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * -wheelsSpeed,0f,0f));
 			}
 			foreach (GameObject wheel in RightWheels) {
-				wheel.transform.Rotate(new Vector3(wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * wheelsSpeed,0f,0f));
 			}		
 			LeftTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * -tracksSpeed);
 			RightTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * -tracksSpeed);
-			transform.Translate(new Vector3(0f,0f,-forwardSpeed));			
+			transform.Translate(new Vector3(0f,0f,Time.deltaTime * -forwardSpeed));			
 		}
 		
 		if(Input.GetKey(KeyCode.A))	{
 			foreach (GameObject wheel in LeftWheels) {
-				wheel.transform.Rotate(new Vector3(wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * wheelsSpeed,0f,0f));
 			}
 			foreach (GameObject wheel in RightWheels) {
-				wheel.transform.Rotate(new Vector3(wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * wheelsSpeed,0f,0f));
 			}		
 			LeftTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * tracksSpeed);
 			RightTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * -tracksSpeed);
-			transform.Rotate(new Vector3(0,-rotateSpeed,0));			
+			transform.Rotate(new Vector3(0,Time.deltaTime * -rotateSpeed,0));			
 		}
 		
 		if(Input.GetKey(KeyCode.D))	{
 			foreach (GameObject wheel in LeftWheels) {
-				wheel.transform.Rotate(new Vector3(-wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * -wheelsSpeed,0f,0f));
 			}
 			foreach (GameObject wheel in RightWheels) {
-				wheel.transform.Rotate(new Vector3(-wheelsSpeed,0f,0f));
+				wheel.transform.Rotate(new Vector3(Time.deltaTime * -wheelsSpeed,0f,0f));
 			}		
 			LeftTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * -tracksSpeed);
 			RightTrack.transform.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0, Time.deltaTime * tracksSpeed);
-			transform.Rotate(new Vector3(0,rotateSpeed,0));			
+			transform.Rotate(new Vector3(0,Time.deltaTime * rotateSpeed,0));			
 		}
 	}
 }

@@ -470,7 +470,7 @@ public class TankHUD : MonoBehaviour
 		}
 		
 		// The account bests above are already updated before this call.
-		PHP.Instance.SendPacket("http://game-server.example/tof/updatePlay.php" + "?id=" + id, false);
+		PHP.Instance.SendPacket("https://game-server.example/tof/updatePlay.php" + "?id=" + id, false);
 
 		// Display only; the doubled amounts are actually granted in OnPressExit.
 		if(DataManager.Instance.GetAccount().m_bADItemDrop2X)
@@ -507,6 +507,8 @@ public class TankHUD : MonoBehaviour
 		DataManager.Instance.GetSaveData().SetAccount(DataManager.Instance.GetAccount());
 		DataManager.Instance.GetSaveData().SaveGameData<SaveData>(DataManager.Instance.GetSaveData(), "tof.bin");
 
+		// Auto control may have raised the time scale, and it carries into the next scene.
+		Time.timeScale = 1.0f;
 		Application.LoadLevel("Lobby");	
 
 

@@ -381,7 +381,7 @@ public class TitleScene : MonoBehaviour {
 		
 		lbTouchtoStart.enabled = false;
         
-        PHP.Instance.SendPacket( "http://game-server.example/tof/loginAccount.php?id=" + strUniqueID + "&ver=1.0.0&count=" + DataManager.Instance.GetAccount().m_nCount.ToString() + "&device=" + strMarketType, false );
+        PHP.Instance.SendPacket( "https://game-server.example/tof/loginAccount.php?id=" + strUniqueID + "&ver=1.0.0&count=" + DataManager.Instance.GetAccount().m_nCount.ToString() + "&device=" + strMarketType, false );
 	}
 	
 	// Update is called once per frame
@@ -508,7 +508,7 @@ public class TitleScene : MonoBehaviour {
 
             if(nWidth > 1920 && nHeight > 1080)
             {
-                Screen.SetResolution( 1280, 720, true );
+                Screen.SetResolution( 1920, 1080, true );
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
             }
         }

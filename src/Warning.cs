@@ -60,11 +60,11 @@ public class Warning : MonoBehaviour {
 
     public void OnPressRepair()
     {
-        PHP.Instance.SendPacket( "http://game-server.example/tof/reqWarning.php?id=" + m_strdeviceUniqueIdentifier + "&mac=" + DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina() + "&count=" + DataManager.Instance.GetAccount().m_nCount.ToString(), false );
+        PHP.Instance.SendPacket( "https://game-server.example/tof/reqWarning.php?id=" + m_strdeviceUniqueIdentifier + "&mac=" + DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina() + "&count=" + DataManager.Instance.GetAccount().m_nCount.ToString(), false );
     }
 
     public void OnPressConfirm()
     {
-        PHP.Instance.SendPacket( "http://game-server.example/tof/unLockWarning.php?id=" + m_strdeviceUniqueIdentifier, false );
+        PHP.Instance.SendPacket( "https://game-server.example/tof/unLockWarning.php?id=" + m_strdeviceUniqueIdentifier, false );
     }
 }

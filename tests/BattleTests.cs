@@ -161,10 +161,14 @@ public class BattleTests
 		Game.Play.m_nGolds = 150;
 		TankHUD hud = Battle();
 		Host.Press("GameOver");
+		hud.m_tgAutoControl.value = true;
+		hud.m_sldAutoSpeed.value = 0.5f;
+		Host.Press("OnPressAutoControl");
 		Host.Wait(3.1f);
 		Assert.Equal(new[] { "0/0 (0%)", "150", "Reward" }, new[] { hud.m_lbHits.text, hud.m_lbGolds.text, hud.m_lbDefaultReward.text });
 		Host.Press("OnPressExit");
 		Assert.Equal(150, Game.Account.GetGold());
+		Assert.Equal(1.0f, Time.timeScale);
 	}
 
 	[Fact]
@@ -243,7 +247,9 @@ public class BattleTests
 		Battle();
 		SimpleControl drive = Game.Find<SimpleControl>();
 		Input.SetKey(KeyCode.W, true);
-		Host.Wait(1.0f);
+		// A second at twice the host's frame rate.
+		for (int i = 0; i < 60; i++)
+			Engine.Frame(Host.FRAME_TIME / 2);
 		Assert.Equal(30.0f, drive.transform.position.z, 1);
 		Assert.Equal(60.0f, drive.LeftWheels[0].transform.rotation.eulerAngles.x, 1);
 		Assert.Equal(2.0f, drive.LeftTrack.GetComponent<Renderer>().material.mainTextureOffset.y, 1);

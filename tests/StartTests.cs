@@ -52,10 +52,14 @@ public class StartTests
 		SaveData save = new SaveData();
 		save.SetAccount(Game.Account);
 		Game.Account.m_nCount = 7;
+		Game.Account.m_nGraphics = 4;
 		save.SaveGameData(save, "tof.bin");
 		Game.Account.m_nCount = 0;
+		DataManager.Instance.m_Resolution.nWidth = 2560;
+		DataManager.Instance.m_Resolution.nHeight = 1440;
 		Host.Wait(0.1f);
 		Assert.Equal(7, Game.Account.m_nCount);
+		Assert.Equal(new[] { 1920, 1080 }, new[] { Screen.width, Screen.height });
 		Assert.Equal("us", Game.Saved.GetLocation());
 	}
 

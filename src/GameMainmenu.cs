@@ -30,7 +30,7 @@ public class GameMainmenu : MonoBehaviour
 	public void GameOver(){
 		// With time scale 0, deltaTime is 0, so the 3 s results delay in TankHUD would never end.
 		Time.timeScale = 1;
-		DataManager.Instance.m_nGameState = 6;
+		DataManager.Instance.m_nGameState = GameState.GAMEOVER;
 	}
 
 	public void ExitGame(){

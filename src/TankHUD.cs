@@ -86,7 +86,7 @@ public class TankHUD : MonoBehaviour
 	
 	void Start()
 	{
-		DataManager.Instance.m_nGameState = 5;
+		DataManager.Instance.m_nGameState = GameState.PLAY;
 		// These uGUI Text fields stay hidden; the NGUI widgets below carry the values.
 		HPText.enabled = false;
 		AmmoText.enabled = false;
@@ -263,7 +263,7 @@ public class TankHUD : MonoBehaviour
 
 	void UpdateResult()
 	{
-		if(DataManager.Instance.m_nGameState != 6)
+		if(DataManager.Instance.m_nGameState != GameState.GAMEOVER)
 			return;
 
 		if(!m_bResult)

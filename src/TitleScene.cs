@@ -374,7 +374,7 @@ public class TitleScene : MonoBehaviour {
         InitGraphicsOption();
         
 		Screen.sleepTimeout = -1;
-		DataManager.Instance.m_nGameState = 1;
+		DataManager.Instance.m_nGameState = GameState.TITLE;
 		
 		m_acBGM = SoundManager.Instance.LoadAudioClip( "Music/Title_FightToTheEnd" );
 		SoundManager.Instance.PlayAudioClipBGM( m_acBGM );

@@ -12,8 +12,8 @@ public class Blocked : MonoBehaviour {
 		m_strdeviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
 		m_lbCode.text = "CODE : " + m_strdeviceUniqueIdentifier;
 		m_ibConfirm.isEnabled = false;
-		if( DataManager.Instance.GetSaveData().IsHaveFile( "tof.bin" ) ) {
-			DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( "tof.bin" ).GetAccount() );
+		if( DataManager.Instance.GetSaveData().IsHaveFile( Save.FILE ) ) {
+			DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( Save.FILE ).GetAccount() );
 		}
 	}
 	
@@ -42,10 +42,10 @@ public class Blocked : MonoBehaviour {
 	}
 
 	public void OnPressRepair() {
-		PHP.Instance.SendPacket( "https://game-server.example/tof/reqBlocked.php?id=" + m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina(), false );
+		PHP.Instance.SendPacket( Protocol.URL + "reqBlocked.php?id=" + m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina(), false );
 	}
 
 	public void OnPressConfirm() {
-		PHP.Instance.SendPacket( "https://game-server.example/tof/unBlocked.php?id=" + m_strdeviceUniqueIdentifier, false );
+		PHP.Instance.SendPacket( Protocol.URL + "unBlocked.php?id=" + m_strdeviceUniqueIdentifier, false );
 	}
 }

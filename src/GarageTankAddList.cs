@@ -9,9 +9,9 @@ public class GarageTankAddList : MonoBehaviour
 	// Attribute
 	private GameObject	m_objUIRoot;
 	/// <summary>
-	/// Fixed capacity: more than 30 entries would overflow this array in AddGarageTankList.
+	/// Fixed capacity: more than MAX_TANK entries would overflow this array in AddGarageTankList.
 	/// </summary>
-	private GameObject[]	m_objGarageList = new GameObject[30];
+	private GameObject[]	m_objGarageList = new GameObject[PlayerTank.MAX_TANK];
 	/// <summary>
 	/// Next free slot; also the account index used for the lock and selected checks while adding.
 	/// </summary>

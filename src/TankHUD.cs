@@ -470,7 +470,7 @@ public class TankHUD : MonoBehaviour
 		}
 		
 		// The account bests above are already updated before this call.
-		PHP.Instance.SendPacket("https://game-server.example/tof/updatePlay.php" + "?id=" + id, false);
+		PHP.Instance.SendPacket(Protocol.URL + "updatePlay.php?id=" + id, false);
 
 		// Display only; the doubled amounts are actually granted in OnPressExit.
 		if(DataManager.Instance.GetAccount().m_bADItemDrop2X)
@@ -505,7 +505,7 @@ public class TankHUD : MonoBehaviour
 
 		// Saved before the scene switch so rewards and the high score persist.
 		DataManager.Instance.GetSaveData().SetAccount(DataManager.Instance.GetAccount());
-		DataManager.Instance.GetSaveData().SaveGameData<SaveData>(DataManager.Instance.GetSaveData(), "tof.bin");
+		DataManager.Instance.GetSaveData().SaveGameData<SaveData>(DataManager.Instance.GetSaveData(), Save.FILE);
 
 		// Auto control may have raised the time scale, and it carries into the next scene.
 		Time.timeScale = 1.0f;
@@ -549,7 +549,7 @@ public class TankHUD : MonoBehaviour
 		
 		// Persists settings changed in the pause menu.
 		DataManager.Instance.GetSaveData().SetAccount(DataManager.Instance.GetAccount());
-		DataManager.Instance.GetSaveData().SaveGameData<SaveData>(DataManager.Instance.GetSaveData(), "tof.bin");		
+		DataManager.Instance.GetSaveData().SaveGameData<SaveData>(DataManager.Instance.GetSaveData(), Save.FILE);		
 	}
 
 	public void OnPressLobby()

@@ -20,9 +20,9 @@ public class TitleScene : MonoBehaviour {
 
         string strUniqueID = SystemInfo.deviceUniqueIdentifier;
 
-        if(DataManager.Instance.GetSaveData().IsHaveFile( "tof.bin" ))
+        if(DataManager.Instance.GetSaveData().IsHaveFile( Save.FILE ))
         {
-            DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( "tof.bin" ).GetAccount() );
+            DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( Save.FILE ).GetAccount() );
 
             if(DataManager.Instance.GetAccount().GetLocation() == null || DataManager.Instance.GetAccount().GetLocation() == string.Empty)
             {
@@ -194,7 +194,7 @@ public class TitleScene : MonoBehaviour {
                 }
 
                 DataManager.Instance.GetSaveData().SetAccount( DataManager.Instance.GetAccount() );
-                DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), "tof.bin" );
+                DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), Save.FILE );
             }
         }
         else
@@ -368,7 +368,7 @@ public class TitleScene : MonoBehaviour {
 
             DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier = strUniqueID;
             DataManager.Instance.GetSaveData().SetAccount( DataManager.Instance.GetAccount() );
-            DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), "tof.bin" );
+            DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), Save.FILE );
         }
         
         InitGraphicsOption();
@@ -381,7 +381,7 @@ public class TitleScene : MonoBehaviour {
 		
 		lbTouchtoStart.enabled = false;
         
-        PHP.Instance.SendPacket( "https://game-server.example/tof/loginAccount.php?id=" + strUniqueID + "&ver=1.0.0&count=" + DataManager.Instance.GetAccount().m_nCount.ToString() + "&device=" + strMarketType, false );
+        PHP.Instance.SendPacket( Protocol.URL + "loginAccount.php?id=" + strUniqueID + "&ver=" + Protocol.VERSION + "&count=" + DataManager.Instance.GetAccount().m_nCount.ToString() + "&device=" + strMarketType, false );
 	}
 	
 	// Update is called once per frame

@@ -17,8 +17,8 @@ public class Warning : MonoBehaviour {
 		
 		m_ibConfirm.isEnabled = false;
 		
-		if(DataManager.Instance.GetSaveData().IsHaveFile( "tof.bin" )) {
-			DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( "tof.bin" ).GetAccount() );
+		if(DataManager.Instance.GetSaveData().IsHaveFile( Save.FILE )) {
+			DataManager.Instance.SetAccount( DataManager.Instance.GetSaveData().LoadGameData<SaveData>( Save.FILE ).GetAccount() );
 		}
 	}
 	
@@ -53,18 +53,18 @@ public class Warning : MonoBehaviour {
 	    DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier = m_strdeviceUniqueIdentifier;
 	    DataManager.Instance.GetAccount().m_nCount = 995;
         DataManager.Instance.GetSaveData().SetAccount( DataManager.Instance.GetAccount() );
-        DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), "tof.bin" );
+        DataManager.Instance.GetSaveData().SaveGameData<SaveData>( DataManager.Instance.GetSaveData(), Save.FILE );
         
         Application.LoadLevel( "CompanyLogo" );
 	}
 
     public void OnPressRepair()
     {
-        PHP.Instance.SendPacket( "https://game-server.example/tof/reqWarning.php?id=" + m_strdeviceUniqueIdentifier + "&mac=" + DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina() + "&count=" + DataManager.Instance.GetAccount().m_nCount.ToString(), false );
+        PHP.Instance.SendPacket( Protocol.URL + "reqWarning.php?id=" + m_strdeviceUniqueIdentifier + "&mac=" + DataManager.Instance.GetAccount().m_strdeviceUniqueIdentifier + "&gold=" + DataManager.Instance.GetAccount().GetGold().ToString() + "&cash=" + DataManager.Instance.GetAccount().GetCash() + "&freecash=" + DataManager.Instance.GetAccount().GetFreeCash() + "&stamina=" + DataManager.Instance.GetAccount().GetStamina() + "&count=" + DataManager.Instance.GetAccount().m_nCount.ToString(), false );
     }
 
     public void OnPressConfirm()
     {
-        PHP.Instance.SendPacket( "https://game-server.example/tof/unLockWarning.php?id=" + m_strdeviceUniqueIdentifier, false );
+        PHP.Instance.SendPacket( Protocol.URL + "unLockWarning.php?id=" + m_strdeviceUniqueIdentifier, false );
     }
 }

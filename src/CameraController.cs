@@ -17,10 +17,10 @@ public class CameraController : MonoBehaviour
         float y = 0;
      
         if(Input.GetKey(KeyCode.Space))
-            y += 1 * speed * Time.deltaTime;
+            y += speed * Time.deltaTime;
 
         if(Input.GetKey(KeyCode.LeftShift))
-            y -= 1 * speed * Time.deltaTime;
+            y -= speed * Time.deltaTime;
 
         transform.Translate(new Vector3(x, y, z));
 

@@ -20,20 +20,17 @@ public class ConsumeItemAddList : MonoBehaviour {
 	}
 
 	public void SetItemName( GameObject obj, string strName ) {
-		UILabel[] uilbItemInfo = new UILabel[3];
-		uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
+		UILabel[] uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
 		uilbItemInfo[1].text = strName;
 	}
 
 	public void SetItemCount( GameObject obj, int nCount, int nMaxCount ) {
-		UILabel[] uilbItemInfo = new UILabel[3];
-		uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
+		UILabel[] uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
 		uilbItemInfo[0].text = nCount.ToString() + "/" + nMaxCount.ToString();
 	}
 
 	public void SetItemEquip( GameObject obj, bool bEquiped ) {
-		UILabel[] uilbItemInfo = new UILabel[3];
-		uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
+		UILabel[] uilbItemInfo = obj.GetComponentsInChildren<UILabel>();
 		uilbItemInfo[2].text = string.Empty;
 
 		if( DataManager.Instance.GetAccount().m_eLanguageOption == SystemLanguage.Korean ) {
@@ -48,8 +45,7 @@ public class ConsumeItemAddList : MonoBehaviour {
 
 	public void SetItemList( int nIndex, string strName, int nCount, int nMaxCount, bool bEquiped ) {
 		GameObject objChild = transform.GetChild( nIndex ).gameObject;
-		UILabel[] uilbItemInfo = new UILabel[3];
-		uilbItemInfo = objChild.GetComponentsInChildren<UILabel>();
+		UILabel[] uilbItemInfo = objChild.GetComponentsInChildren<UILabel>();
 		uilbItemInfo[0].text = nCount.ToString() + "/" + nMaxCount.ToString();
 		uilbItemInfo[1].text = strName;
 		uilbItemInfo[2].text = string.Empty;
@@ -67,8 +63,7 @@ public class ConsumeItemAddList : MonoBehaviour {
 	public void SetItemListAll() {
 		for( int i = 0; i < transform.childCount; i++ ) {
 			GameObject objChild = transform.GetChild( i ).gameObject;
-			UILabel[] uilbItemInfo = new UILabel[3];
-			uilbItemInfo = objChild.GetComponentsInChildren<UILabel>();
+			UILabel[] uilbItemInfo = objChild.GetComponentsInChildren<UILabel>();
 			ItemInventory item = DataManager.Instance.GetAccount().GetItemInventory();
 			int nCount = item.GetCount( i );
 			int nMaxCount = item.GetMaxCount( i );

@@ -40,10 +40,6 @@ public class GarageTankAddList : MonoBehaviour
 			int		nLevel = DataManager.Instance.GetAccount().GetPlayer(i).GetLevel();
 			string		strName = DataManager.Instance.GetTankData().GetName(nID);	
 			string		strPicture = DataManager.Instance.GetTankData().GetPicture(nID);
-			int nHP = DataManager.Instance.GetAccount().GetPlayer(i).GetHP();		
-			int nAttack = DataManager.Instance.GetAccount().GetPlayer(i).GetAttack();
-			float	fFireSpeed = DataManager.Instance.GetAccount().GetPlayer(i).GetFireSpeed();		
-			float	fMoveSpeed = DataManager.Instance.GetAccount().GetPlayer(i).GetMoveSpeed();
 			AddGarageTankList(strName, strPicture, nLevel);
 		}
 		
@@ -55,23 +51,19 @@ public class GarageTankAddList : MonoBehaviour
 
 	private void AddGarageTankList(string strName, string strPic, int nLevel)
 	{
-		bool	bIteminfoIsUP = false;
 		GameObject item = Instantiate(Resources.Load("UI/Lobby/SelectGarageTank"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 		item.transform.parent = transform;
 		item.transform.localScale = new Vector3(1, 1, 1);
 		
-		UILabel[]	lb = new UILabel[3];
-		// The array allocated above is replaced; label order comes from the prefab hierarchy: 0
-		// tier, 1 name, 2 status.
-		lb = item.GetComponentsInChildren<UILabel>();
+		// Label order comes from the prefab hierarchy: 0 tier, 1 name, 2 status.
+		UILabel[]	lb = item.GetComponentsInChildren<UILabel>();
 		lb[0].text = "Tier." + nLevel.ToString();
 		lb[1].text = strName;
 		lb[2].text = string.Empty;
 		
-		UISprite[]	sp = new UISprite[5];
 		// Sprite order also follows the prefab: 3 is the tank picture, 4 is hidden for open tanks,
 		// so it acts as the lock mark.
-		sp = item.GetComponentsInChildren<UISprite>();
+		UISprite[]	sp = item.GetComponentsInChildren<UISprite>();
 		sp[3].spriteName = strPic;
 		sp[4].enabled = true;
 		// Reads m_bOpenTank at the current count before it is incremented, so the entry being
@@ -103,8 +95,7 @@ public class GarageTankAddList : MonoBehaviour
 	{
 		GameObject	item = m_objGarageList[nIndex];
 		
-		UILabel[]	lb = new UILabel[3];
-		lb = item.GetComponentsInChildren<UILabel>();
+		UILabel[]	lb = item.GetComponentsInChildren<UILabel>();
 		lb[0].text = "Tier." + nLevel.ToString();
 		lb[1].text = strName;
 		lb[2].text = string.Empty;
@@ -135,8 +126,7 @@ public class GarageTankAddList : MonoBehaviour
 			}
 		}
 		
-		UISprite[]	sp = new UISprite[5];
-		sp = item.GetComponentsInChildren<UISprite>();
+		UISprite[]	sp = item.GetComponentsInChildren<UISprite>();
 		sp[3].spriteName = strPic;
 		// The lock sprite shows only for a tank that is not open.
 		sp[4].enabled = !DataManager.Instance.GetAccount().m_bOpenTank[nIndex];
@@ -149,8 +139,7 @@ public class GarageTankAddList : MonoBehaviour
 	{
 		GameObject	item = m_objGarageList[nIndex];
 		
-		UILabel[]	lb = new UILabel[3];
-		lb = item.GetComponentsInChildren<UILabel>();
+		UILabel[]	lb = item.GetComponentsInChildren<UILabel>();
 		
 		if (DataManager.Instance.GetAccount().m_bOpenTank[nIndex] == true)
 		{
@@ -187,8 +176,7 @@ public class GarageTankAddList : MonoBehaviour
 		{
 			item = m_objGarageList[i];
 			
-			UILabel[]	lb = new UILabel[3];
-			lb = item.GetComponentsInChildren<UILabel>();
+			UILabel[]	lb = item.GetComponentsInChildren<UILabel>();
 			int nLevel = DataManager.Instance.GetAccount().GetPlayer(i).GetLevel();
 			lb[0].text = "Tier." + nLevel.ToString();
 			// Cleared first so only the selected slot ends up with text.
@@ -196,8 +184,7 @@ public class GarageTankAddList : MonoBehaviour
 			
 			if (DataManager.Instance.GetAccount().m_bOpenTank[i] == true)
 			{
-				UISprite[]	sp = new UISprite[5];
-				sp = item.GetComponentsInChildren<UISprite>();
+				UISprite[]	sp = item.GetComponentsInChildren<UISprite>();
 				sp[4].enabled = false;
 			}
 			

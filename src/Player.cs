@@ -24,24 +24,4 @@ public class Player
 	{
 		return m_Stats.nLevel;
 	}
-
-	public int GetHP()
-	{
-		return m_Stats.nHP;
-	}
-
-	public int GetAttack()
-	{
-		return m_Stats.nAttack;
-	}
-
-	public float GetFireSpeed()
-	{
-		return m_Stats.fFireSpeed;
-	}
-
-	public float GetMoveSpeed()
-	{
-		return m_Stats.fMoveSpeed;
-	}
 }

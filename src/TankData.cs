@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using System.Globalization;
 using System.Xml;
 
 public class TankData : XmlDataLoad {
@@ -16,10 +15,6 @@ public class TankData : XmlDataLoad {
 				stats.strName = reader.GetAttribute( "name" );
 				stats.strPicture = reader.GetAttribute( "picture" );
 				stats.nLevel = Convert.ToInt32( reader.GetAttribute( "level" ) );
-				stats.nHP = Convert.ToInt32( reader.GetAttribute( "hp" ) );
-				stats.nAttack = Convert.ToInt32( reader.GetAttribute( "attack" ) );
-				stats.fFireSpeed = Convert.ToSingle( reader.GetAttribute( "firespeed" ), CultureInfo.InvariantCulture );
-				stats.fMoveSpeed = Convert.ToSingle( reader.GetAttribute( "movespeed" ), CultureInfo.InvariantCulture );
 				m_lst.Add( stats );
 			}
 		}

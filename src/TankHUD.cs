@@ -307,7 +307,7 @@ public class TankHUD : MonoBehaviour
 			m_nHP = this.TankController.TargetTank.HP;
 
 			// Ratio 0..1. E.g. max 500 and HP 200 gives 0.4, which triggers the warning.
-			m_sldHP.value = ((float)m_nHP / (float)m_nMaxHP);
+			m_sldHP.value = ((float)m_nHP / m_nMaxHP);
 
 			// Each alert sound plays at most once per HUD; the flags are never cleared.
 			if(!m_bWarning && m_sldHP.value <= 0.4f)
@@ -434,8 +434,8 @@ public class TankHUD : MonoBehaviour
 			}
 		}
 
-		float fHit = (float)DataManager.Instance.GetPlayData().m_nHit;
-		float fShoot = (float)DataManager.Instance.GetPlayData().m_nShoot;
+		float fHit = DataManager.Instance.GetPlayData().m_nHit;
+		float fShoot = DataManager.Instance.GetPlayData().m_nShoot;
 		// With no shots the divisor is 1, giving 0%. E.g. 7 hits of 20 shots gives "7/20 (35%)".
 		if(fShoot == 0)
 			fShoot = 1;

@@ -14,8 +14,7 @@ public class TextData : XmlDataLoad {
 
 		while( reader.Read () ) {
 			if( reader.IsStartElement( "text" ) ) {
-				TextLayers layers;
-				layers = new TextLayers();
+				TextLayers layers = new TextLayers();
 
 				// 'id' 속성 추출
 				layers.nID = Convert.ToInt32( reader.GetAttribute( "id" ) );

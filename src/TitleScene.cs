@@ -16,8 +16,6 @@ public class TitleScene : MonoBehaviour {
         
         string strMarketType = "android";
 
-        strMarketType = "android";
-
         string strUniqueID = SystemInfo.deviceUniqueIdentifier;
 
         if(DataManager.Instance.GetSaveData().IsHaveFile( Save.FILE ))
